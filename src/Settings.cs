@@ -47,7 +47,7 @@ public class Settings : MonoBehaviour
         Instantiate(Player, new Vector3(0, 3, 0), Quaternion.identity);
         Time.timeScale = 1;
         sahneNo = SahneNoBul();
-        toplamMermi = BolumMermiSayisi[PlayerPrefs.GetInt("secilenSilah")];
+        toplamMermi = BolumMermiSayisi[sahneNo];
         mevcutMermi = toplamMermi;
         kalanMermiLBL.text = toplamMermi.ToString();
         StartCoroutine("DurbunUretIE");
@@ -128,7 +128,6 @@ public class Settings : MonoBehaviour
     public void BasardinBTN()
     {
         kontrolPNL.SetActive(false);
-        kalanSure = 35;
         if (kalanSure > 0 && kalanSure < basariSaniye[0])
         {
             kacYildiz = 0;
