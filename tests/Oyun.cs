@@ -209,4 +209,84 @@ public class Oyun
         if (bekle + 13 < 100) // the clock runs on after a win: with less time left it runs out first
             Assert.EndsWith("scene Magaza", ekran.Trim());
     }
+
+    [Fact]
+    public void SureBiterBolumYenidenBaslar()
+    {
+        var ekran = Oyna("Av", () => Host.Run(73.5), ("secilenMekan", 9));
+        Assert.Contains("nguiCam sound stops", ekran);
+        Assert.Contains("kontrolPNL hidden", ekran);
+        Assert.Contains("mesajLBL: Time is up!", ekran);
+        Assert.Contains("interstitial ad shown", ekran);
+        Assert.Contains("mesajLBL: Out of bullets!", ekran);
+        Assert.Equal(3, ekran.Split("scene Av").Length);
+    }
+
+    [Theory]
+    [InlineData(3, 0, false)]
+    [InlineData(0, 5, false)]
+    [InlineData(0, 0, true)]
+    public void MermiBitinceHedefKaldiysaBolumYenidenBaslar(int vurulan, int mermi, bool yeniden)
+    {
+        var ekran = Oyna("Av", () =>
+        {
+            Host.Run(0.1);
+            for (int i = 1; i <= vurulan; i++)
+                Tikla("Hedef" + i, "Vuruldu");
+            Host.Run(1.1);
+            Tikla("nguiCam", "KalanMermi", mermi);
+            Host.Run(3.1);
+        }, ("silahGucu", 100));
+        Assert.Contains("kalanMermiLBL: " + mermi, ekran);
+        Assert.Equal(yeniden, ekran.Contains("interstitial ad shown"));
+        Assert.Equal(yeniden, ekran.Split("scene Av").Length > 2);
+    }
+
+    [Fact]
+    public void DuraklatmaMenusu()
+    {
+        var ekran = Oyna("Av", () =>
+        {
+            Host.Run(1.1);
+            Tikla("nguiCam", "PauseV");
+            Assert.False(Bul<Gun>("gun").Zooming);
+            Assert.True(Acik("pausePNL") && Acik("iptalBTN") && !Acik("kontrolPNL"));
+            var sure = Yazi("KalanSureGosterge");
+            Host.Run(2);
+            Assert.Equal(sure, Yazi("KalanSureGosterge"));
+            Tikla("MessageBox", "Cancel");
+            Host.Run(1.1);
+            Assert.NotEqual(sure, Yazi("KalanSureGosterge"));
+            Assert.True(!Acik("pausePNL") && Acik("kontrolPNL"));
+            Tikla("nguiCam", "BuyV");
+            Assert.True(Acik("buyPNL") && !Acik("kontrolPNL"));
+            Tikla("nguiCam", "QuitV");
+            Assert.True(Host.quit);
+            Tikla("nguiCam", "ResetV");
+            Host.quit = false;
+            Host.Run(0.1);
+        }, ("totalXP", 50));
+        Assert.Equal(0, PlayerPrefs.GetInt("totalXP"));
+        Assert.EndsWith("scene Magaza", ekran.Trim());
+    }
+
+    [Fact]
+    public void MesajKutusuHerCevabiBirKezCagirir()
+    {
+        int ok = 0, iptal = 0;
+        Oyna("Satinalma", () =>
+        {
+            MessageBox.Show("a", MessageBoxType.OkCancel, AlertType.Question);
+            MessageBox.messageOk += () => ok++;
+            MessageBox.Show("b", MessageBoxType.OnlyOk, AlertType.Unlem);
+            Assert.False(Acik("iptalBTN"));
+            MessageBox.messageOk += () => ok += 10;
+            MessageBox.messageCancel += () => iptal++;
+            Tikla("MessageBox", "Ok");
+            Assert.False(Acik("mesajPNL"));
+            MessageBox.Show("c", MessageBoxType.OkCancel, AlertType.Question);
+            Tikla("MessageBox", "Ok");
+        });
+        Assert.Equal((10, 0), (ok, iptal));
+    }
 }
