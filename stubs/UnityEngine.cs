@@ -42,7 +42,6 @@ namespace UnityEngine
             Host.objects.Add(this);
         }
 
-        public bool activeSelf => active;
         internal bool activeInHierarchy => active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)
