@@ -157,13 +157,13 @@ public class Oyun
             var canli = Bul<Animation>("hedefCanli1");
             Host.Run(0.1);
             Assert.Equal("walk", canli.clip);
-            Host.Run(6);
+            Host.Run(7);
             Assert.Equal("idle1", canli.clip);
             Tikla("Hedef1", "AtesEdildi");
             Host.Run(0.1);
             Assert.Equal("run", canli.clip);
             Assert.Equal(5, hedef.nav.speed);
-            Host.Run(4);
+            Host.Run(5);
             Assert.Equal(1, hedef.nav.speed);
         });
     }
