@@ -99,8 +99,7 @@ namespace UnityEngine
 
         public void StartCoroutine(string methodName)
         {
-            var m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            var c = new Host.Co { owner = this, name = methodName, it = (IEnumerator)m.Invoke(this, null) };
+            var c = new Host.Co { owner = this, name = methodName, it = (IEnumerator)Host.Method(this, methodName).Invoke(this, null) };
             Host.coroutines.Add(c);
             Host.Advance(c);
         }
@@ -390,9 +389,12 @@ namespace UnityEngine
             return g;
         }
 
+        internal static MethodInfo Method(MonoBehaviour b, string name) =>
+            b.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+
         internal static bool Call(MonoBehaviour b, string method, object value)
         {
-            var m = b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            var m = Method(b, method);
             if (m == null) return false;
             var ps = m.GetParameters();
             try { m.Invoke(b, ps.Length == 0 ? null : new[] { Convert.ChangeType(value, ps[0].ParameterType, CultureInfo.InvariantCulture) }); }
