@@ -8,10 +8,11 @@ using Xunit;
 
 public class Oyun
 {
+    static Oyun() => Sahneler.Kaydet();
+
     // Loads a scene of the example's after the given prefs, plays it, and returns what the screen showed.
     static string Oyna(string sahne, Action adimlar, params (string, int)[] ayarlar)
     {
-        Sahneler.Kaydet();
         PlayerPrefs.DeleteAll();
         foreach (var (anahtar, deger) in ayarlar)
             PlayerPrefs.SetInt(anahtar, deger);
