@@ -154,7 +154,7 @@ public class HedefAI : MonoBehaviour
         GetComponent<AudioSource>().PlayOneShot(vurulmaSesi);
         _silahKonktrol.SaglikCubu(ilkCan, mevCan, silahGucu, hedefAd);
         mevCan = mevCan - silahGucu;
-        if (mevCan <= 0)
+        if (mevCan <= 0 && yasiyorBL)
             Oldu();
     }
 

@@ -182,7 +182,9 @@ public class Oyun
             Host.Run(4);
             Assert.Equal("2", Yazi("kalanZombieLBL"));
             Assert.Equal("75 xP", Yazi("totalxPLBL"));
+            Tikla("Hedef2", "Vuruldu");
             Host.Run(4);
+            Assert.Equal("2", Yazi("kalanZombieLBL"));
         }, ("silahGucu", 60));
         Assert.Contains("Hedef2 sound vurulma", ekran);
         Assert.Contains("hedefCanli2 plays death", ekran);
