@@ -127,6 +127,7 @@ public class Settings : MonoBehaviour
 
     public void BasardinBTN()
     {
+        sureBittiBL = true;
         kontrolPNL.SetActive(false);
         if (kalanSure > 0 && kalanSure < basariSaniye[0])
         {

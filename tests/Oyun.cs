@@ -209,8 +209,7 @@ public class Oyun
                 Assert.Equal(i <= yildiz, Acik("yildiz" + i));
             Host.Run(9);
         }, ("silahGucu", 100));
-        if (bekle + 13 < 100) // the clock runs on after a win: with less time left it runs out first
-            Assert.EndsWith("scene Magaza", ekran.Trim());
+        Assert.EndsWith("scene Magaza", ekran.Trim());
     }
 
     [Fact]
