@@ -114,7 +114,8 @@ public class Settings : MonoBehaviour
     {
         ReklamIsleri.instance.ReklamGoster();
         yield return new WaitForSeconds(1);
-        MessageBox.Show(Localization.Get("MBBULLET"), MessageBoxType.OnlyOk, AlertType.Unlem);
+        if (!sureBittiBL)
+            MessageBox.Show(Localization.Get("MBBULLET"), MessageBoxType.OnlyOk, AlertType.Unlem);
         yield return new WaitForSeconds(1);
         UnityEngine.SceneManagement.SceneManager.LoadScene(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }

@@ -220,7 +220,7 @@ public class Oyun
         Assert.Contains("kontrolPNL hidden", ekran);
         Assert.Contains("mesajLBL: Time is up!", ekran);
         Assert.Contains("interstitial ad shown", ekran);
-        Assert.Contains("mesajLBL: Out of bullets!", ekran);
+        Assert.DoesNotContain("Out of bullets!", ekran);
         Assert.Equal(3, ekran.Split("scene Av").Length);
     }
 
