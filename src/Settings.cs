@@ -234,6 +234,7 @@ public class Settings : MonoBehaviour
         UnityEngine.PlayerPrefs.SetInt("totalXP", totalXP);
         curXp += satFiy1;
         artiXPLBL.enabled = true;
+        trnsArt = 0;
         artiXPLBL.text = "+" + satFiy1 + "xP";
 
         while (true)
