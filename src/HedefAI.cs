@@ -6,7 +6,7 @@ public class HedefAI : MonoBehaviour
     public Transform donenKutu;
     public Transform hedefCanli;
     private Settings _Settings;
-    private SilahKontrol _silahKonktrol;
+    private SilahKontrol _silahKontrol;
     public UnityEngine.AI.NavMeshAgent nav;
     public AudioClip CanliSesi;
     public int satFiy;
@@ -37,7 +37,7 @@ public class HedefAI : MonoBehaviour
             StartCoroutine("Sayac");
         secilenSilah = PlayerPrefs.GetInt("secilenSilah");
         silahGucu = PlayerPrefs.GetInt("silahGucu");
-        _silahKonktrol = GameObject.FindGameObjectWithTag("nguiCam").GetComponent<SilahKontrol>();
+        _silahKontrol = GameObject.FindGameObjectWithTag("nguiCam").GetComponent<SilahKontrol>();
         mevCan = ilkCan;
     }
 
@@ -88,7 +88,7 @@ public class HedefAI : MonoBehaviour
             _z = Random.Range(-7.5f, 7.5f);
             donenKutu.transform.localPosition = new Vector3(_x, 0, _z);
             nav.SetDestination(donenKutu.position);
-            ilkV = true; ;
+            ilkV = true;
             StartCoroutine("ilkVIE");
             rsglSure = Random.Range(10, 20);
             yield return new WaitForSeconds(rsglSure);
@@ -152,7 +152,7 @@ public class HedefAI : MonoBehaviour
     public void Vuruldu()
     {
         GetComponent<AudioSource>().PlayOneShot(vurulmaSesi);
-        _silahKonktrol.SaglikCubu(ilkCan, mevCan, silahGucu, hedefAd);
+        _silahKontrol.SaglikCubu(ilkCan, mevCan, silahGucu, hedefAd);
         mevCan = mevCan - silahGucu;
         if (mevCan <= 0 && yasiyorBL)
             Oldu();
