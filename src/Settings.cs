@@ -78,8 +78,8 @@ public class Settings : MonoBehaviour
     IEnumerator DurbunUretIE()
     {
         yield return new WaitForSeconds(.2f);
-        GameObject Durbun0 = Resources.Load("Durbun_PRF_" + secDurInt.ToString()) as GameObject;
-        Durbun = Instantiate(Durbun0, transform.position, Quaternion.identity);
+        GameObject durbunPRF = Resources.Load("Durbun_PRF_" + secDurInt.ToString()) as GameObject;
+        Durbun = Instantiate(durbunPRF, transform.position, Quaternion.identity);
         Transform durbunYeri = GameObject.FindGameObjectWithTag("durbunYeriTAG").transform;
         Vector3 drbYrRot = durbunYeri.rotation.eulerAngles;
         Durbun.transform.parent = durbunYeri;
@@ -220,22 +220,22 @@ public class Settings : MonoBehaviour
 
 
     int totalXP;
-    public void ArtixPlBL(int satFiy0)
+    public void ArtixPlBL(int satFiy)
     {
-        satFiy1 = satFiy0;
+        artiXp = satFiy;
         StartCoroutine("ArtixPlBLiE");
     }
-    int satFiy1;
+    int artiXp;
     int curXp;
     IEnumerator ArtixPlBLiE()
     {
         totalXP = PlayerPrefs.GetInt("totalXP");
-        totalXP += satFiy1;
+        totalXP += artiXp;
         UnityEngine.PlayerPrefs.SetInt("totalXP", totalXP);
-        curXp += satFiy1;
+        curXp += artiXp;
         artiXPLBL.enabled = true;
         trnsArt = 0;
-        artiXPLBL.text = "+" + satFiy1 + "xP";
+        artiXPLBL.text = "+" + artiXp + "xP";
 
         while (true)
         {
