@@ -64,7 +64,6 @@ public class Settings : MonoBehaviour
 
        
         int rasayi = Random.Range(0, 100);
-        float rasfloat = (float)rasayi / 100;
        
         if (reklamPRF!=null)
              reklamPRF = Resources.Load<GameObject>("ReklamPRF");
@@ -81,7 +80,6 @@ public class Settings : MonoBehaviour
         GameObject durbunPRF = Resources.Load("Durbun_PRF_" + secDurInt.ToString()) as GameObject;
         Durbun = Instantiate(durbunPRF, transform.position, Quaternion.identity);
         Transform durbunYeri = GameObject.FindGameObjectWithTag("durbunYeriTAG").transform;
-        Vector3 drbYrRot = durbunYeri.rotation.eulerAngles;
         Durbun.transform.parent = durbunYeri;
         Durbun.transform.localPosition = new Vector3(0, 0, 0);
         Durbun.transform.rotation = durbunYeri.rotation;
@@ -177,8 +175,8 @@ public class Settings : MonoBehaviour
         saniye += Time.deltaTime;
         kalanSure = toplamSure - gecenSure;
 
-        KalanSureGosterge.text = (kalanSure).ToString();
-        if (toplamSure - gecenSure <= 0)
+        KalanSureGosterge.text = kalanSure.ToString();
+        if (kalanSure <= 0)
         {
             SureBitti();
         }
@@ -210,12 +208,9 @@ public class Settings : MonoBehaviour
         }
     }
 
-    int sA;
-
     int SahneNoBul()
     {
-        sA = PlayerPrefs.GetInt("secilenMekan");
-        return sA;
+        return PlayerPrefs.GetInt("secilenMekan");
     }
 
 
