@@ -93,11 +93,9 @@ public class Satinalma : MonoBehaviour
 
             if (didSucceed)
             {
-                {
-                    totalXp += eklenecekXp;
-                    PlayerPrefs.SetInt("totalXP", totalXp);
-                    Application.LoadLevel("Magaza");
-                }
+                totalXp += eklenecekXp;
+                PlayerPrefs.SetInt("totalXP", totalXp);
+                Application.LoadLevel("Magaza");
             }
 
         });
